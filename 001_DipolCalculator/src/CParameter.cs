@@ -1,0 +1,33 @@
+using System;
+
+namespace DipolCalculator
+{
+    public class CParameter
+    {
+        private String cc;
+        private Double cd;
+        private String cf;
+
+        public String PName
+        {
+            get { return cc; }
+            set { cc = value; }
+        }
+        public Double PValue
+        {
+            get { return cd; }
+            set { cd = value; }
+        }
+        public String Comment
+        {
+            get { return cf; }
+            set { cf = value; }
+        }
+
+        public CParameter(String nam, Double val)
+        {
+            PName = nam;
+            PValue = val;
+        }
+    }
+}

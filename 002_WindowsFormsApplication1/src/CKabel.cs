@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+namespace WindowsFormsApplication1
+{
+    public static class CKabel
+    {
+        private static double z;
+
+        private static double vk;
+
+        private static double g11;
+
+        private static double b11;
+
+        private static double g12;
+
+        private static double b12;
+
+        private static double g21;
+
+        private static double b21;
+
+        private static double g22;
+
+        private static double b22;
+
+        private static double ga;
+
+        private static double ba;
+
+        private static double g;
+
+        private static double b;
+
+        private static double lt;
+
+        private static double GE;
+
+        private static double BE;
+
+        private static double dl;
+
+        private static DriveInfo drv;
+
+        public static int x0;
+
+        public static int y0;
+
+        static CKabel()
+        {
+            // Step of the line-length search in metres per iteration; smaller steps improve
+            // accuracy but cost proportionally more loops.
+            dl = 0.00001d;
+            x0 = 100;
+            y0 = 45;
+            drv = new DriveInfo(AppDomain.CurrentDomain.BaseDirectory.Substring(0, 1));
+        }
+        /// <summary>
+        /// Builds the two-port admittance of a lossy line of length lt from the hyperbolic
+        /// functions of its propagation constant; alpha is in dB, 0.115 converts per 100 m to
+        /// nepers per metre.
+        /// </summary>
+        private static void calcYPrm(double f, double alpha)
+        {
+            double num = lt * alpha * 0.115d;
+            // Electrical angle in radians; f appears scaled in MHz-style units with velocity
+            // factor vk.
+            double delt = 1000d * f * lt / 300d / vk;
+            double y = Math.Exp(num);
+            double cos_delt = Math.Cos(delt);
+            double sin_delt = Math.Sin(delt);
+            double re = (y * cos_delt) - (cos_delt / y);
+            double im = (y * sin_delt) + (sin_delt / y);
+            double y1 = (y * cos_delt) + (cos_delt / y);
+            double y2 = (y * sin_delt) - (sin_delt / y);
+            double num1 = 1000d / (re * re + im * im) / z;
+            g11 = num1 * ((re * y1) + (im * y2));
+            b11 = num1 * ((re * y2) - (y1 * im));
+            g12 = -2d * num1 * re;
+            b12 = 2d * num1 * im;
+            g21 = g12;
+            b21 = b12;
+            g22 = g11;
+            b22 = b11;
+        }
+        /// <summary>
+        /// Searches line length from the current lt until the input resistance equals RG within
+        /// 0.01, then finds a stub cancelling the remaining susceptance. lt is static and is not
+        /// reset, so each call continues from the last length.
+        /// </summary>
+        public static void initTrans(double f, double RG, double RA, double XA, double _z, double _v, double _a)
+        {
+            z = _z;
+            vk = _v;
+            double a = _a;
+            double num = (f * 1000d) / 2d / Math.PI;
+            // Loss grows with the square root of frequency, referenced to the value given for 10
+            // units.
+            a = a * Math.Sqrt(num / 10d);
+            double num1 = RA * RA + XA * XA;
+            double num2 = RA / num1;
+            double num3 = -XA / num1;
+            double num4;
+            do
+            {
+                calcYPrm(f, a);
+                g = g12 * g21 - b12 * b21;
+                b = g12 * b21 + g21 * b12;
+                ga = g22 + num2;
+                ba = b22 + num3;
+                num4 = ga * ga + ba * ba;
+                GE = g11 - (g * ga + b * ba) / num4;
+                BE = b11 - (b * ga - g * ba) / num4;
+                lt += dl;
+            }
+            while (Math.Abs((RG - 1d / GE) * 1000d) > 0.01d);
+            double num5 = 1d / GE * 1000d;
+            double num6 = -1d / BE * 1000d;
+            var tMPGraphics = new CWire();
+            tMPGraphics.X1 = x0 + 60;
+            tMPGraphics.Y1 = y0 + 20;
+            tMPGraphics.X2 = x0 + 60;
+            tMPGraphics.Y2 = y0 + 80;
+            // Rounding to four places treats tiny residual susceptance as zero so no stub is
+            // searched.
+            BE = Math.Round(BE, 4);
+            if (BE != 0d)
+            {
+                if (BE < 0d)
+                {
+                    // Negative BE: searches an open-ended line (load admittance zero) whose input
+                    // susceptance cancels BE.
+                    double num7 = 0d;
+                    lt = 0.01d;
+                    do
+                    {
+                        calcYPrm(f, a);
+                        g = g12 * g21 - b12 * b21;
+                        b = g12 * b21 + g21 * b12;
+                        num4 = g22 * g22 + b22 * b22;
+                        num7 = b11 - (b * g22 - g * b22) / num4;
+                        lt += dl;
+                    }
+                    while (Math.Abs((1d / BE + 1d / num7) * 1000d) > 0.001d);
+                }
+                // Positive BE: searches a shorted line, whose input admittance is just b11, for
+                // the opposite susceptance.
+                if (BE > 0d)
+                {
+                    double num8 = 0d;
+                    lt = 0.01d;
+                    do
+                    {
+                        calcYPrm(f, a);
+                        num8 = b11;
+                        lt += dl;
+                    }
+                    while (Math.Abs((1d / BE + 1d / num8) * 1000d) > 0.001d);
+                    var tMPGraphics1 = new CWire();
+                    tMPGraphics1.X1 = x0;
+                    tMPGraphics1.Y1 = y0 + 120;
+                    tMPGraphics1.X2 = x0 + 60;
+                    tMPGraphics1.Y2 = y0 + 80;
+                }
+            }
+        }
+    }
+}
