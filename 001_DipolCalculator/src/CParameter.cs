@@ -2,6 +2,7 @@ using System;
 
 namespace DipolCalculator
 {
+    [Serializable]
     public class CParameter
     {
         private String cc;
@@ -22,6 +23,10 @@ namespace DipolCalculator
         {
             get { return cf; }
             set { cf = value; }
+        }
+
+        public CParameter()
+        {
         }
 
         public CParameter(String nam, Double val)

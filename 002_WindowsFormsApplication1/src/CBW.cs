@@ -1,4 +1,5 @@
 using System;
+using DipolCalculator;
 
 namespace WindowsFormsApplication1
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using HamVNAS2;
 
 namespace WindowsFormsApplication1 {
   public static class CPiKoppler {

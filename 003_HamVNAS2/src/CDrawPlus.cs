@@ -1078,7 +1078,7 @@ namespace HamVNAS2
         /// then draws the symbol type _tp. Unknown types draw nothing, but the fields are still
         /// updated.
         /// </summary>
-        public static void drawDevice(string _tp, int _x0, int _y0, string _dir, int _sf, int _mod, Graphics g, int _ix, double _val1, double _val2, double _val3, string _val4, int _bm)
+        public static void drawDevice(string _tp, int _x0, int _y0, string _dir, int _sf, int _mod, Graphics g, int _ix = 0, double _val1 = 0, double _val2 = 0, double _val3 = 0, string _val4 = "", int _bm = 0)
         {
 
             dir = _dir;
