@@ -47,6 +47,8 @@ namespace Tests
                 Assert.Equal(850.7, Convert.ToDouble(cell(form, 4, 9)), 1);
                 for (int col = 2; col <= 9; col++) Assert.Equal("", cell(form, 5, col));
                 Assert.NotEqual("", cell(form, 6, 8));
+                // 40 m at 50 MHz is 6.7 wavelengths, beyond what setZant folds into its table.
+                for (int col = 2; col <= 9; col++) Assert.Equal("", cell(form, 11, col));
             }
         }
 
@@ -65,6 +67,13 @@ namespace Tests
                 Assert.Equal(SystemColors.Window, form.Controls["4.1"].BackColor);
                 Assert.Equal(band3, cell(form, 3, 8));
             }
+        }
+
+        [Fact]
+        public void SetZantFindsNoImpedanceBeyondFourWavelengths()
+        {
+            Assert.True(CDipol.setZant(28.5, 10, 40, Math.PI));
+            Assert.False(CDipol.setZant(50.0, 10, 40, Math.PI));
         }
 
         [Fact]

@@ -118,7 +118,6 @@ namespace DipolCalculator
                     yg2 = dip[ix + 1, 2];
                     dy = (yg2 - yg1) / dxx;
                     xs = dy * dx + yg1;
-                    found = true;
                 }
                 else
                 {

@@ -116,10 +116,10 @@ namespace WindowsFormsApplication1
             clearKLM();
             // Xe is a series reactance between nodes 1 and 2 stamped as susceptance -1/X; zero Xe
             // or Xa yields infinity in the matrix.
-            B[1, 1] += 1d / Xe;
-            B[2, 2] += 1d / Xe;
-            B[1, 2] -= 1d / Xe;
-            B[2, 1] -= 1d / Xe;
+            B[1, 1] -= 1d / Xe;
+            B[2, 2] -= 1d / Xe;
+            B[1, 2] += 1d / Xe;
+            B[2, 1] += 1d / Xe;
             // The tuner's two-port parameters sit between nodes 2 and 3; the antenna reactance Xa
             // links nodes 3 and 4.
             G[2, 2] += g11;

@@ -9,7 +9,7 @@ namespace WindowsFormsApplication1 {
       rg = Rg;
       ra = Ra;
       xa = Xa;
-      double q = -0.009;
+      double q = -0.001;
       // Steps q up by 0.001 from zero until every element is capacitive or a shunt inductor,
       // stopping at 200 if none is found.
       while (q < 200) {

@@ -1179,9 +1179,8 @@ namespace HamVNAS2
                 case "T":
                     drawBipo(g, true);
                     break;
-                // "B" uses the same drawing as "T", arrow included.
                 case "B":
-                    drawBipo(g, true);
+                    drawBipo(g, false);
                     break;
 
             }
