@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace DipolCalculator
@@ -45,6 +46,14 @@ namespace DipolCalculator
             Controls.Add(bt);
         }
 
+        /// <summary>
+        /// The antenna's frequency of band i, F1 to F11.
+        /// </summary>
+        private static PropertyInfo fProperty(int i)
+        {
+            return typeof(CAntenne).GetProperty("F" + i);
+        }
+
         private void showAntenne()
         {
             tbLength.Text = ant.Length.ToString();
@@ -53,7 +62,7 @@ namespace DipolCalculator
             foreach (CTunerDat t in ant.TunerDats) cbTuner.Items.Add(t.Name);
             cbTuner.SelectedIndex = ant.nrTun;
             for (int i = 1; i <= 11; i++)
-                Controls[i + ".1"].Text = typeof(CAntenne).GetProperty("F" + i).GetValue(ant, null).ToString();
+                Controls[i + ".1"].Text = fProperty(i).GetValue(ant, null).ToString();
         }
 
         private void takeInputs()
@@ -64,7 +73,7 @@ namespace DipolCalculator
             for (int i = 1; i <= 11; i++)
             {
                 string f = Controls[i + ".1"].Text;
-                if (f != "") typeof(CAntenne).GetProperty("F" + i).SetValue(ant, Convert.ToDouble(f), null);
+                if (f != "") fProperty(i).SetValue(ant, Convert.ToDouble(f), null);
             }
         }
 
@@ -77,7 +86,7 @@ namespace DipolCalculator
             Control tf = Controls[i + ".1"];
             if (tf.Text == "") return;
             tf.BackColor = SystemColors.Window;
-            double f = (double)typeof(CAntenne).GetProperty("F" + i).GetValue(ant, null);
+            double f = (double)fProperty(i).GetValue(ant, null);
             if (!CDipol.setZant(f, 10, ant.Length, Math.PI * ant.d * ant.d / 4)) return;
             double ra = CDipol.getRs();
             double xa = CDipol.getXs();
