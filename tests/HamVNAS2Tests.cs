@@ -58,8 +58,9 @@ namespace Tests
         {
             // The arrow stroke from (5, -30) lands at (105, 130), beside the lead through (105, 125).
             Assert.NotEqual(white, draw("T").GetPixel(105, 130).ToArgb());
-            Assert.Equal(white, draw("B").GetPixel(105, 130).ToArgb());
-            Assert.NotEqual(white, draw("B").GetPixel(105, 125).ToArgb());
+            Bitmap b = draw("B");
+            Assert.Equal(white, b.GetPixel(105, 130).ToArgb());
+            Assert.NotEqual(white, b.GetPixel(105, 125).ToArgb());
         }
 
         [Fact]
