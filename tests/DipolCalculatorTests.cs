@@ -42,12 +42,16 @@ namespace Tests
                     Assert.Equal(cell(form, band, 8), cell(form, band, 6));
                     Assert.Equal(cell(form, band, 9), cell(form, band, 7));
                 }
-                // 40 m at 7.1 MHz is 0.947 wavelengths: between the table rows 0.9 and 0.95.
-                Assert.Equal(755.7, Convert.ToDouble(cell(form, 4, 8)), 1);
-                Assert.Equal(850.7, Convert.ToDouble(cell(form, 4, 9)), 1);
+                // A 40 m dipole is fed at its centre: at 3.65 MHz each 20 m leg is 0.243 wavelengths.
+                Assert.Equal(68.1, Convert.ToDouble(cell(form, 2, 8)), 1);
+                Assert.Equal(-7.9, Convert.ToDouble(cell(form, 2, 9)), 1);
+                Assert.Equal(3734.9, Convert.ToDouble(cell(form, 4, 8)), 1);
+                Assert.Equal(823.6, Convert.ToDouble(cell(form, 4, 9)), 1);
                 for (int col = 2; col <= 9; col++) Assert.Equal("", cell(form, 5, col));
                 Assert.NotEqual("", cell(form, 6, 8));
-                // 40 m at 50 MHz is 6.7 wavelengths, beyond what setZant folds into its table.
+                // Each leg of a 50 m dipole at 50 MHz is 4.17 wavelengths, beyond what setZant folds.
+                form.Controls["tbLength"].Text = "50";
+                ((Button)form.Controls["btCalc"]).PerformClick();
                 for (int col = 2; col <= 9; col++) Assert.Equal("", cell(form, 11, col));
             }
         }

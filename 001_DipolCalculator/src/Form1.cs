@@ -87,7 +87,7 @@ namespace DipolCalculator
             if (tf.Text == "") return;
             tf.BackColor = SystemColors.Window;
             double f = (double)fProperty(i).GetValue(ant, null);
-            if (!CDipol.setZant(f, 10, ant.Length, Math.PI * ant.d * ant.d / 4)) return;
+            if (!CDipol.setZant(f, 20, ant.Length / 2, Math.PI * ant.d * ant.d / 4)) return;
             double ra = CDipol.getRs();
             double xa = CDipol.getXs();
             double[] rv = CTPHP.tuneBank(f, ra, xa, ant.TunerDats[ant.nrTun]);
