@@ -69,9 +69,9 @@ static void update(device *d)
     d->started = t;
 }
 
+/* mciSendString has brought d up to the clock before each command. */
 static double length_of(device *d)
 {
-    update(d);
     return d->recorder ? d->recorded : d->length;
 }
 
@@ -183,7 +183,7 @@ static int status_device(device *d, char **w, int n, char *ret, int len)
     double v;
     if (n < 3) return ERR_BAD_PARAMETER;
     if (!strcasecmp(w[2], "length")) v = length_of(d);
-    else if (!strcasecmp(w[2], "position")) { update(d); v = d->position; }
+    else if (!strcasecmp(w[2], "position")) v = d->position;
     else if (!strcasecmp(w[2], "level")) v = 0;          /* no input: the level of silence */
     else return ERR_BAD_PARAMETER;
     if (ret && len > 0) snprintf(ret, len, "%d", (int)v);
