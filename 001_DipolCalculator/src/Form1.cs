@@ -114,6 +114,7 @@ namespace DipolCalculator
             if (dlg.ShowDialog() != DialogResult.OK) return;
             ant = (CAntenne)CPersistenz.loadObject(dlg.FileName);
             showAntenne();
+            for (int i = 1; i <= 11; i++) calcBand(i);
         }
 
         private void save()
