@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using DipolCalculator;
 using Xunit;
@@ -81,6 +82,17 @@ namespace Tests
         }
 
         [Fact]
+        public void TuneBankSweepsTheWholeCapacitorRangeOfTheSeededLdgTuner()
+        {
+            CTunerDat ldg = new CAntenne().TunerDats[1];
+            ldg.TP1 = true;
+            // 68 Ω at 3.65 MHz take about 390 pF, far above the tuner's 15 pF minimum.
+            double[] rv = CTPHP.tuneBank(3.65, 68.1, -7.9, ldg);
+            Assert.InRange(rv[1], 300.0, 500.0);
+            Assert.InRange(rv[2], 1.0, 1.2);
+        }
+
+        [Fact]
         public void AnAntennaSavedWithCPersistenzLoadsBack()
         {
             CAntenne ant = new CAntenne();
@@ -90,6 +102,9 @@ namespace Tests
             string path = Path.GetTempFileName();
             CPersistenz.saveObject(ant, path);
             CAntenne back = (CAntenne)CPersistenz.loadObject(path);
+            // A file that holds another class, here the settings of 007, is not loaded.
+            CPersistenz.saveObject(new Verlängerungsspule.CConfig(), path);
+            Assert.Throws<SerializationException>(() => CPersistenz.loadObject(path));
             File.Delete(path);
             Assert.Equal(40.5, back.Length);
             Assert.Equal(5.4, back.F3);

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Runtime.Serialization;
 using Verlängerungsspule;
 using Xunit;
 
@@ -30,6 +31,9 @@ namespace Tests
             string path = Path.GetTempFileName();
             CPersistenz.saveObject(cfg, path);
             CConfig back = (CConfig)CPersistenz.loadObject(path);
+            // A file that holds another class, here an antenna of 001, is not loaded.
+            CPersistenz.saveObject(new DipolCalculator.CAntenne(), path);
+            Assert.Throws<SerializationException>(() => CPersistenz.loadObject(path));
             File.Delete(path);
             Assert.Equal("3,6", back.F);
             Assert.Equal("40", back.L);

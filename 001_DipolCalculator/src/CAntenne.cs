@@ -405,9 +405,6 @@ namespace DipolCalculator
             tuner.Lmin = 0.1;
             tuner.Lmax = 25.6;
             tuner.dL = 0.1;
-            tuner.Cmin = 15.00;
-            tuner.Cmax = 0.00;
-            tuner.dC = 0.00;
             tuner.QL = 250.0;
             tuner.QC = 1000.0;
             _tunerDats.Add(tuner);
@@ -420,8 +417,6 @@ namespace DipolCalculator
             tuner.Lmin = 0.4;
             tuner.Lmax = 68.5;
             tuner.dL = 0.04;
-            tuner.Cmin = 15.00;
-            tuner.Cmax = 0.00;
             tuner.QL = 250.0;
             tuner.QC = 1000.0;
             tuner.Comment = "vereinfacht nach N0CALL";

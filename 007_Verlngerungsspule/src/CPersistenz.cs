@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Verlängerungsspule
@@ -8,22 +10,38 @@ namespace Verlängerungsspule
 
         public static void saveObject(object o, string pfad)
         {
-            FileStream ausgabestr = new FileStream(pfad, FileMode.Create, FileAccess.Write, FileShare.None);
-            BinaryFormatter formatter = new BinaryFormatter();
-            formatter.Serialize(ausgabestr, o);
-            ausgabestr.Close();
+            using (FileStream ausgabestr = new FileStream(pfad, FileMode.Create, FileAccess.Write, FileShare.None))
+            {
+                BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Serialize(ausgabestr, o);
+            }
         }
 
         public static object loadObject(string pfad)
 
         {
-            FileStream eingabestr = new FileStream(pfad, FileMode.Open, FileAccess.Read, FileShare.Read);
-            BinaryFormatter formatter = new BinaryFormatter();
+            using (FileStream eingabestr = new FileStream(pfad, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new CBinder();
 
-            object o = formatter.Deserialize(eingabestr);
-            eingabestr.Close();
+                object o = formatter.Deserialize(eingabestr);
 
-            return o;
+                return o;
+            }
+        }
+
+        /// <summary>
+        /// Lets the formatter build only the settings class CConfig; any other type in a file stops
+        /// the loading.
+        /// </summary>
+        class CBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == typeof(CConfig).FullName) return typeof(CConfig);
+                throw new SerializationException(typeName);
+            }
         }
     }
 }
