@@ -79,9 +79,9 @@ namespace Examples
         // 004: a lossless 50 Ω quarter-wave line between 50 Ω and 100 Ω (Y parameters in S).
         static void example004()
         {
-            double[] bp = Kabelrechner.CGauss.getBP(50, 1e-6, 100, 1e-6, 0, 0, 0, 0.02, 0, 0.02, 0, 0);
+            double[] bp = Kabelrechner.CGauss.getBP(50, 0, 100, 0, 0, 0, 0, 0.02, 0, 0.02, 0, 0);
             Console.WriteLine("004 getBP: Leistung " + bp[0].ToString("0.000") + ", Reflexion aus " + bp[1].ToString("0.000") + ", ein " + bp[2].ToString("0.000"));
-            double[] u = Kabelrechner.CGauss.getU(1, 50, 1e-6, 100, 1e-6);
+            double[] u = Kabelrechner.CGauss.getU(1, 50, 0, 100, 0);
             Console.WriteLine("004 getU: U1 = " + u[0].ToString("0.0") + ", U2 = " + u[1].ToString("0.0"));
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using WindowsFormsApplication1;
 using Xunit;
 
@@ -42,6 +43,25 @@ namespace Tests
             return path;
         }
 
+        /// <summary>
+        /// Runs act and closes each error box it opens; returns how many there were.
+        /// </summary>
+        private static int answerBoxes(Action act)
+        {
+            int boxes = 0;
+            using (System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                t.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.Modal) { f.Close(); boxes++; break; }
+                };
+                t.Start();
+                act();
+            }
+            return boxes;
+        }
+
         [Fact]
         public void OpenReadsTheLengthOfAWavFile()
         {
@@ -50,6 +70,12 @@ namespace Tests
             Assert.True(mci.IsOpen);
             Assert.Equal(200, mci.Length);
             mci.Close();
+            // A missing file leaves the device closed; its Length reports -1 after the error box.
+            Assert.Equal(3, answerBoxes(() => mci.Open(Path.Combine(dir, "none.wav"))));
+            Assert.False(mci.IsOpen);
+            int length = 0;
+            Assert.Equal(1, answerBoxes(() => length = mci.Length));
+            Assert.Equal(-1, length);
         }
 
         [Fact]
@@ -63,10 +89,10 @@ namespace Tests
             mci.Stop();
             int ms = mci.Length;
             Assert.InRange(ms, 150, 5000);
-            Assert.Equal(0, mci.Save("rec.wav"));
+            Assert.Equal(0, mci.Save("rec 1.wav"));
             mci.Close();
 
-            byte[] wav = File.ReadAllBytes(Path.Combine(dir, "rec.wav"));
+            byte[] wav = File.ReadAllBytes(Path.Combine(dir, "rec 1.wav"));
             Assert.Equal("RIFF", Encoding.ASCII.GetString(wav, 0, 4));
             Assert.Equal(8000, BitConverter.ToInt32(wav, 24));
             int bytes = BitConverter.ToInt32(wav, 40);
@@ -74,9 +100,17 @@ namespace Tests
             Assert.Equal(44 + bytes, wav.Length);
 
             C_MCI back = new C_MCI("rec2");
-            back.Open(Path.Combine(dir, "rec.wav"));
+            back.Open(Path.Combine(dir, "rec 1.wav"));
             Assert.Equal(ms, back.Length);
             back.Close();
+
+            // The level device is open, so Close frees its alias for the next device.
+            C_MCI pegel = new C_MCI("pegel1");
+            pegel.openPegelDev();
+            Assert.True(pegel.IsOpen);
+            pegel.Close();
+            Assert.Equal(0, pegel.New());
+            pegel.Close();
         }
 
         [Fact]

@@ -6,11 +6,11 @@ namespace Tests
 {
     public class KabelrechnerTests
     {
-        // A lossless 50 Ω quarter-wave line: y11 = y22 = 0, y12 = y21 = j/50 S. The series
-        // reactances are near zero (zero itself gives an infinite entry).
+        // A lossless 50 Ω quarter-wave line: y11 = y22 = 0, y12 = y21 = j/50 S, with no series
+        // reactance at either end.
         private static double[] quarterWave(double ra)
         {
-            return CGauss.getBP(50, 1e-6, ra, 1e-6, 0, 0, 0, 0.02, 0, 0.02, 0, 0);
+            return CGauss.getBP(50, 0, ra, 0, 0, 0, 0, 0.02, 0, 0.02, 0, 0);
         }
 
         [Fact]
@@ -36,7 +36,7 @@ namespace Tests
         public void GetUGivesTheVoltagesAtBothCableEnds()
         {
             quarterWave(100);
-            double[] u = CGauss.getU(1, 50, 1e-6, 100, 1e-6);
+            double[] u = CGauss.getU(1, 50, 0, 100, 0);
             // The source voltage for 1 (kW) on 50 Ω is e. The 1000 Ω probe lies in parallel with what
             // each end sees: 25 Ω at the input; 100 Ω at the load end, which the line turns into
             // zin = 50² / (100 ∥ 1000) at the input, so that U2 = e·50 / (50 + zin).

@@ -105,8 +105,12 @@ namespace Tests
             Assert.Equal(4, c.Devices.Count);
             Complex load = new Complex(100, 50);
             assertMatched(par(x(c.Devices[1]), x(c.Devices[2]) + par(x(c.Devices[3]), load)));
-            // Past QBmax (25) it falls back to the least Q.
-            Assert.Equal(Math.Sqrt(1.5), CCollins.initCollins(circuit("100", "50"), 30), 6);
+            // Past QBmax (25) it falls back to the least Q and builds the circuit with it.
+            CCircuit high = circuit("100", "50");
+            Assert.Equal(Math.Sqrt(1.5), CCollins.initCollins(high, 30), 6);
+            CCircuit least = circuit("100", "50");
+            CCollins.initCollins(least, 0);
+            Assert.Equal(least.Devices[1].Parameters[0].PValue, high.Devices[1].Parameters[0].PValue);
         }
 
         [Fact]
@@ -115,6 +119,24 @@ namespace Tests
             // A near-short two-port: source 50 + j20 into a load 50 - j10 gives 4·50·50 / (100² + 10²).
             double vp = CGauss.getVp(50, 20, 50, -10, 1e6, 0, -1e6, 0, -1e6, 0, 1e6, 0);
             Assert.Equal(10000.0 / 10100.0, vp, 3);
+            // With no reactance at either end, 50 Ω into 50 Ω pass all power.
+            Assert.Equal(1.0, CGauss.getVp(50, 0, 50, 0, 1e6, 0, -1e6, 0, -1e6, 0, 1e6, 0), 3);
+        }
+
+        [Fact]
+        public void InitTransEndsAlsoWhereTheLineCannotReachRG()
+        {
+            // 10 MHz, a 50 Ω line into 100 Ω: its input resistance stays between 25 and 100 Ω.
+            double f = 2 * Math.PI * 10 / 1000;
+            System.Threading.Thread t = new System.Threading.Thread(() =>
+            {
+                CKabel.initTrans(f, 0.05, 0.1, 0, 50, 1, 0);
+                CKabel.initTrans(f, 0.05, 0.1, 0, 50, 1, 0);
+                CKabel.initTrans(f, 0.2, 0.1, 0, 50, 1, 0);
+            });
+            t.IsBackground = true;
+            t.Start();
+            Assert.True(t.Join(10000));
         }
 
         [Fact]

@@ -117,6 +117,15 @@ namespace WindowsFormsApplication1
                 circ.Wires.Add(wire2);
             }
             if (XS != 0) circ.Devices.Add(dev1);          
+            else
+            {
+                wire1 = new CWire();
+                wire1.X1 = 80;
+                wire1.Y1 = 80;
+                wire1.X2 = 480;
+                wire1.Y2 = 80;
+                circ.Wires.Add(wire1);
+            }
 
             CDevice dev2 = new CDevice();
             dev2.X0 = 260;
@@ -276,6 +285,15 @@ namespace WindowsFormsApplication1
                 circ.Wires.Add(wire2);
             }
             if (XS != 0) circ.Devices.Add(dev2);
+            else
+            {
+                wire3 = new CWire();
+                wire3.X1 = 260;
+                wire3.Y1 = 80;
+                wire3.X2 = 340;
+                wire3.Y2 = 80;
+                circ.Wires.Add(wire3);
+            }
 
         }
 

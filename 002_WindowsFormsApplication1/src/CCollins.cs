@@ -29,11 +29,11 @@ namespace WindowsFormsApplication1
             readInputs();
             if (RG > RE_) QBmin = Math.Sqrt(RG / RE_ - 1);  else QBmin = Math.Sqrt(RE_ / RG - 1);
             QB = QBmin + ix; 
-            calcCollins(circ);
             if (QB > QBmax) {
                 QB = QBmin;
                 ix = 0;
             }
+            calcCollins(circ);
             return QB;
         }
 

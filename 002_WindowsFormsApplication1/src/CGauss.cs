@@ -24,6 +24,8 @@ namespace WindowsFormsApplication1
         private static int out1 = 4;
         private static int out2 = 5;
         private static double p1 = 1E-12d;
+        // A zero reactance is a short; it is entered as this reactance.
+        private static double xKurz = 1E-9d;
         /// <summary>
         /// Solves the coupler as a five-node admittance network and returns the power ratio
         /// 4*re/ra*|Vu|^2; with a lossless match this is 1. Shared static state makes it unsafe to
@@ -115,7 +117,9 @@ namespace WindowsFormsApplication1
         {
             clearKLM();
             // Xe is a series reactance between nodes 1 and 2 stamped as susceptance -1/X; zero Xe
-            // or Xa yields infinity in the matrix.
+            // or Xa is entered as xKurz.
+            if (Xe == 0) Xe = xKurz;
+            if (Xa == 0) Xa = xKurz;
             B[1, 1] -= 1d / Xe;
             B[2, 2] -= 1d / Xe;
             B[1, 2] += 1d / Xe;

@@ -86,8 +86,9 @@ namespace WindowsFormsApplication1
         }
         /// <summary>
         /// Searches line length from the current lt until the input resistance equals RG within
-        /// 0.01, then finds a stub cancelling the remaining susceptance. lt is static and is not
-        /// reset, so each call continues from the last length.
+        /// 0.01 or passes it, then finds a stub cancelling the remaining susceptance. lt is static
+        /// and is not reset, so each call continues from the last length. Where the line reaches
+        /// no RG within half a wavelength, it stops there and searches no stub.
         /// </summary>
         public static void initTrans(double f, double RG, double RA, double XA, double _z, double _v, double _a)
         {
@@ -102,6 +103,8 @@ namespace WindowsFormsApplication1
             double num2 = RA / num1;
             double num3 = -XA / num1;
             double num4;
+            double dr = 0d, dr0;
+            double lmax = lt + 0.3d * Math.PI * vk / f;
             do
             {
                 calcYPrm(f, a);
@@ -113,8 +116,11 @@ namespace WindowsFormsApplication1
                 GE = g11 - (g * ga + b * ba) / num4;
                 BE = b11 - (b * ga - g * ba) / num4;
                 lt += dl;
+                dr0 = dr;
+                dr = RG - 1d / GE;
             }
-            while (Math.Abs((RG - 1d / GE) * 1000d) > 0.01d);
+            while (Math.Abs(dr * 1000d) > 0.01d && dr * dr0 >= 0d && lt < lmax);
+            if (lt >= lmax) return;
             double num5 = 1d / GE * 1000d;
             double num6 = -1d / BE * 1000d;
             var tMPGraphics = new CWire();
@@ -133,6 +139,7 @@ namespace WindowsFormsApplication1
                     // susceptance cancels BE.
                     double num7 = 0d;
                     lt = 0.01d;
+                    dr = 0d;
                     do
                     {
                         calcYPrm(f, a);
@@ -141,8 +148,10 @@ namespace WindowsFormsApplication1
                         num4 = g22 * g22 + b22 * b22;
                         num7 = b11 - (b * g22 - g * b22) / num4;
                         lt += dl;
+                        dr0 = dr;
+                        dr = 1d / BE + 1d / num7;
                     }
-                    while (Math.Abs((1d / BE + 1d / num7) * 1000d) > 0.001d);
+                    while (Math.Abs(dr * 1000d) > 0.001d && dr * dr0 >= 0d);
                 }
                 // Positive BE: searches a shorted line, whose input admittance is just b11, for
                 // the opposite susceptance.
@@ -150,13 +159,16 @@ namespace WindowsFormsApplication1
                 {
                     double num8 = 0d;
                     lt = 0.01d;
+                    dr = 0d;
                     do
                     {
                         calcYPrm(f, a);
                         num8 = b11;
                         lt += dl;
+                        dr0 = dr;
+                        dr = 1d / BE + 1d / num8;
                     }
-                    while (Math.Abs((1d / BE + 1d / num8) * 1000d) > 0.001d);
+                    while (Math.Abs(dr * 1000d) > 0.001d && dr * dr0 >= 0d);
                     var tMPGraphics1 = new CWire();
                     tMPGraphics1.X1 = x0;
                     tMPGraphics1.Y1 = y0 + 120;

@@ -87,6 +87,8 @@ namespace WindowsFormsApplication1 {
       g.DrawString("F = "+(om*1000/2/Math.PI).ToString("#0.###MHz")+
         "    QB = "+qb.ToString("0.##")+
         "    (B ca. "+(om * 1000 / Math.PI / qb).ToString("0.0#MHz)"), f, b, 70, 130);
+      f.Dispose();
+      b.Dispose();
  
     }
   }

@@ -37,6 +37,7 @@ namespace WindowsFormsApplication1
             // The new Form2 only supplies the default cable data (cableK or cableB) for the line
             // device that is added next.
             circ = c;
+            if (frm2 != null) frm2.Dispose();
             frm2=new Form2();
 
             //Elemente im Schaltbild löschen
@@ -374,8 +375,8 @@ namespace WindowsFormsApplication1
                 double re = Convert.ToDouble(circ.RE);
                 double xe = Convert.ToDouble(circ.XE);
 
-                // Measured admittance in mS. RE=XE=0 divides by zero, and the catch then leaves
-                // the circuit unchanged.
+                // Measured admittance in mS. RE=XE=0 gives NaN, and the circuit is then left
+                // unchanged.
                 double g_a = 1000 * re / (re * re + xe * xe);
                 double b_a = -1000 * xe / (re * re + xe * xe);
 
@@ -393,6 +394,7 @@ namespace WindowsFormsApplication1
                 // Keeps RL from being zero for the solver.
                 if (Math.Abs(_ra) < 0.0001) _ra = 0.0001;
                 _xa = -1000 * t5 / (t4 * t4 + t5 * t5);
+                if (double.IsNaN(_ra) | double.IsNaN(_xa)) return;
 
                 // Clears the old series element and its wires right of 600. The ground row (Y=160)
                 // and the stub at X=600 are kept.

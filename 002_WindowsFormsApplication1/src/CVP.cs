@@ -57,6 +57,7 @@ namespace WindowsFormsApplication1
 
                     if (afu)
                     {
+                        b.Dispose();
                         b = new SolidBrush(Color.LightBlue);
                         float xf=0;
                         float wf=0;
@@ -89,6 +90,7 @@ namespace WindowsFormsApplication1
                     g.DrawLine(p, 0, 20 * dy, 20 * dx, 20 * dy);
 
                     Font f = new Font("Arial", 8);
+                    b.Dispose();
                     b = new SolidBrush(Color.Black);
 
                     string _fs1 = Math.Round(_fmin, 2).ToString() + "MHz";
@@ -114,6 +116,7 @@ namespace WindowsFormsApplication1
 
                     f.Dispose();
                     b.Dispose();
+                    p.Dispose();
                 }
             }
             catch
@@ -150,6 +153,7 @@ namespace WindowsFormsApplication1
 
             f.Dispose();
             b.Dispose();
+            p1.Dispose();
         }
 
         public static void drawVpRasterLupe(Graphics g, int _xm, int _ym, int _a, double _fmin, double _fmax)
@@ -178,6 +182,7 @@ namespace WindowsFormsApplication1
 
             f.Dispose();
             b.Dispose();
+            p1.Dispose();
         }
 
         public static void drawVp(Graphics g, double f, double fmin, double fmax, Color col, float w)

@@ -43,8 +43,8 @@ namespace WindowsFormsApplication1
 
             string longPath;
 
-            // The 8.3 short form has no spaces, so the unquoted path in the save command stays a
-            // single MCI token.
+            // The 8.3 short form of the current directory; the save command quotes it with the
+            // file name.
             longPath = System.IO.Directory.GetCurrentDirectory();
 
             // The result code is not checked; if the call fails, the buffer stays empty.
@@ -197,7 +197,7 @@ namespace WindowsFormsApplication1
         {
             // The file name is appended to the short form of the current directory, so pass a name
             // relative to it, not a full path.
-            string CMD = "save " + alias + " " + this.shortPathName() + "\\" + filename;
+            string CMD = "save " + alias + " \"" + this.shortPathName() + "\\" + filename + "\"";
 
             int retVal = mciSendString(CMD, null, 0, IntPtr.Zero);
 
@@ -238,8 +238,8 @@ namespace WindowsFormsApplication1
                 MessageBox.Show(getMciError(result),
                     "MCI-Fehler beim Öffnen des Geräts ('Open'-Befehl)",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
-
-            isOpen = true;
+            else
+                isOpen = true;
 
             // Ticks = Millisekunden stehen zur Verfügung (ansonsten 4 S/Sek
             CMD = "set " + alias + " time format ms";
@@ -270,8 +270,8 @@ namespace WindowsFormsApplication1
                     MessageBox.Show(getMciError(CR), "MCI-Fehler beim 'Length'-Befehl",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
 
-                // If the status query fails, the buffer stays empty and Convert.ToInt32 throws a
-                // FormatException to the caller.
+                // If the status query fails, the buffer stays empty and -1 is returned.
+                if (CR != 0) return -1;
                 return Convert.ToInt32(returnBuf.ToString());
             }
         }
@@ -327,8 +327,8 @@ namespace WindowsFormsApplication1
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
 
 
-                // Same as Length: after a failed query, the empty reply makes the conversion
-                // throw.
+                // Same as Length: after a failed query, -1 is returned.
+                if (CR != 0) return -1;
                 return Convert.ToInt32(returnBuf.ToString());
             }
             set
@@ -467,14 +467,15 @@ namespace WindowsFormsApplication1
         {
             string CMD = "open new type waveaudio alias " + alias;
 
-            // This path leaves isOpen unchanged, so Close and Stop send nothing for a device
-            // opened here.
+            // As in New, isOpen is set only on success, so Close and Stop reach this device.
             int retVal = mciSendString(CMD, null, 0, IntPtr.Zero);
 
             if (retVal != 0)
                 MessageBox.Show(getMciError(retVal),
                     "MCI-Fehler beim Öffnen der Pegelanzeige!",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+            else
+                isOpen = true;
 
             // Set runs even if the open failed, so a second error box can follow the first.
             Set();      // Parameter zuweisen

@@ -38,6 +38,8 @@ namespace Kabelrechner
         private static int out2 = 0;
         //  Pivotschwelle
         private static double p1 = 0.000000000001;
+        //  Reaktanz, mit der eine Reaktanz 0 (Kurzschluss) eingetragen wird
+        private static double xKurz = 0.000000001;
         private static int inp;
         private static int inM;
         private static int outp;
@@ -80,11 +82,13 @@ namespace Kabelrechner
         /// <summary>
         /// Places the generator reactance between nodes 1 and 2 as susceptance -1/X, the cable
         /// two-port on nodes 2 and 3, and the load reactance between nodes 3 and 4. A zero
-        /// reactance gives an infinite entry.
+        /// reactance is a short and is entered as xKurz.
         /// </summary>
         private static void fillKLM_BP(double Xg, double Xa)
         {
             clearKLM();
+            if (Xg == 0) Xg = xKurz;
+            if (Xa == 0) Xa = xKurz;
             B[1, 1] += -1.0 / Xg;
             B[2, 2] += -1.0 / Xg;
             B[1, 2] += 1.0 / Xg;
@@ -112,6 +116,8 @@ namespace Kabelrechner
         private static void fillKLM_U(double Xg, double Ra, double Xa)
         {
             clearKLM();
+            if (Xg == 0) Xg = xKurz;
+            if (Xa == 0) Xa = xKurz;
             B[1, 1] += -1.0 / Xg;
             B[2, 2] += -1.0 / Xg;
             B[1, 2] += 1.0 / Xg;

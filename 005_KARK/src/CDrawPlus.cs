@@ -32,7 +32,9 @@ namespace KARK
         }
         public static void drawText(string txt, float x, float y, int sz, Color cr)
         {
-            g.DrawString(txt, new Font("Arial", sz), new SolidBrush(cr), x, y);
+            using (Font font = new Font("Arial", sz))
+            using (SolidBrush brush = new SolidBrush(cr))
+                g.DrawString(txt, font, brush, x, y);
         }
 		/// <summary>
 		/// x2 and y2 are the far corner coordinates, not a width and height.
