@@ -196,7 +196,7 @@ namespace HamVNAS2
                 case "T":
                 case "B":
                     dwl(-40, 0, -13, 0);
-                    dwr(-13, 20, -10, -12);
+                    dwr(-13, 20, -10, -20);
                     dwl(-10, -10, 20, -40);
                     dwl(-10, 10, 20, 40);
                     break;
@@ -221,7 +221,7 @@ namespace HamVNAS2
                 case 11: _clr = Color.Black; _stl = 2; _wid = 1; break;
                 case 12: _clr = Color.Black; _stl = 0; _wid = 1; break;
                 case 13: _clr = Color.Black; _stl = 0; _wid = 2; break;
-                case 15: _clr = Color.Red; _stl = 2; _wid = 1; break;
+                case 15: _clr = _clrClick; _stl = 2; _wid = 1; break;
                 case 16: _clr = _clrClick; _stl = 0; _wid = 5; break;
                 case 17: _clr = _clrClick; _stl = 0; _wid = 5; break;
             }

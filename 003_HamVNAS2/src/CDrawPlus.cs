@@ -1219,6 +1219,7 @@ namespace HamVNAS2
                     g.FillRectangle(w, nX * 20 - 1, nY * 20 - 1, 1, 1);
                 }
             }
+            w.Dispose();
         }
 
         public static void drawSepLines(System.Drawing.Graphics g, System.Drawing.Color c)
@@ -1249,6 +1250,7 @@ namespace HamVNAS2
             System.Drawing.Brush w = new System.Drawing.SolidBrush(c);
             if (nr >= 0 & nr <= 4)
             {
+                w.Dispose();
                 w = new System.Drawing.SolidBrush(c);
                 g.FillRectangle(w, 1 + nr * 200, 20, 198, 220);
             }
@@ -1268,6 +1270,7 @@ namespace HamVNAS2
                 System.Drawing.Brush w = new System.Drawing.SolidBrush(Color.Black);
                 System.Drawing.Pen p = new Pen(w);
                 g.DrawRectangle(p, nr * 200 + 39, 3, 120, 10);
+                w.Dispose();
                 w = new System.Drawing.SolidBrush(c);
                 // 1.19 px per percent makes vp = 1 fill 119 px, exactly inside the 120 px frame.
                 // vp = 0.5 gives 59.5, which Convert.ToInt32 rounds to the even 60. Values above 1

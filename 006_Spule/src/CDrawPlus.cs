@@ -32,7 +32,9 @@ namespace Spule
 
 		public static void drawText(string txt, float x, float y, int sz, Color cr)
 		{
-			g.DrawString(txt, new Font("Arial", sz), new SolidBrush(cr), x, y);
+			using (Font font = new Font("Arial", sz))
+			using (SolidBrush brush = new SolidBrush(cr))
+				g.DrawString(txt, font, brush, x, y);
 		}
 
 		public static void fillRec(float x1, float y1, float x2, float y2, Color cr)
