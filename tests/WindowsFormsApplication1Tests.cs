@@ -130,6 +130,7 @@ namespace Tests
             double f = 2 * Math.PI * 10 / 1000;
             System.Threading.Thread t = new System.Threading.Thread(() =>
             {
+                // The first call starts at lt = 0 and ends at once; the second matches 50 Ω.
                 CKabel.initTrans(f, 0.05, 0.1, 0, 50, 1, 0);
                 CKabel.initTrans(f, 0.05, 0.1, 0, 50, 1, 0);
                 CKabel.initTrans(f, 0.2, 0.1, 0, 50, 1, 0);
