@@ -33,7 +33,6 @@ namespace WindowsFormsApplication1
         /// </summary>
         public static double getVp(double re, double xe, double ra, double xa, double g11_, double b11_, double g12_, double b12_, double g21_, double b21_, double g22_, double b22_)
         {
-            double result;
             g11 = g11_;
             b11 = b11_;
             g12 = g12_;
@@ -49,67 +48,49 @@ namespace WindowsFormsApplication1
             double vuIm = getVuIm(re, ra);
             // Zero re or ra divides by zero here and in getVuRe/getVuIm, giving infinity or NaN
             // rather than an exception.
-            double num = (vuRe * vuRe + vuIm * vuIm) * 4d * re / ra;
-            result = num;
-            return result;
+            return (vuRe * vuRe + vuIm * vuIm) * 4d * re / ra;
         }
         public static double getSWR50(double re, double xe)
         {
-            double num;
-            double num1 = 0.05d;
-            double num2 = xe;
-            double num3 = 0.05d;
-            double num4 = re - num1;
-            double num5 = num2;
-            double num6 = re + num3;
-            // Both SWR methods compute (Z-Zw)/(Z+Zw) by hand; num5 equals xe, so the denominator
-            // is |Z-Zw|^2 and the ratio is its reciprocal of the reflection factor.
-            double num7 = (num4 * num6 + num5 * num2) / (num4 * num4 + num5 * num2);
-            double num8 = (num2 * num6 - num4 * num2) / (num4 * num4 + num5 * num2);
-            double d = num7 * num7 + num8 * num8;
-            double num9 = Math.Sqrt(d);
-            // num9 is the inverse of |rho| here, so -(1+num9)/(1-num9) equals (1+|rho|)/(1-|rho|).
-            // Example: 100 ohm on 50 gives |rho| 1/3, num9 3, result 2.
-            num = -(1d + num9) / (1d - num9);
-            return num;
+            double zw = 0.05d;
+            double rn = re - zw;
+            double rz = re + zw;
+            // Both SWR methods compute (Z+Zw)/(Z-Zw) by hand: the denominator is |Z-Zw|^2, so the
+            // ratio is the reciprocal of the reflection factor.
+            double e = (rn * rz + xe * xe) / (rn * rn + xe * xe);
+            double f = (xe * rz - rn * xe) / (rn * rn + xe * xe);
+            double rfInv = Math.Sqrt(e * e + f * f);
+            // rfInv is the inverse of |rho|, so -(1+rfInv)/(1-rfInv) equals (1+|rho|)/(1-|rho|).
+            // Example: 100 ohm on 50 gives |rho| 1/3, rfInv 3, result 2.
+            return -(1d + rfInv) / (1d - rfInv);
         }
         public static double getSWR_Ant(double zw, double ra, double xa)
         {
-            double num;
-            double num2 = xa;
-            double num3 = zw;
-            double num4 = ra - num3;
-            double num5 = num2;
-            double num6 = ra + num3;
+            double rn = ra - zw;
+            double rz = ra + zw;
             // A pure match (ra equals zw, xa zero) makes the denominator zero and returns NaN or
             // infinity.
-            double num7 = (num4 * num6 + num5 * num2) / (num4 * num4 + num5 * num2);
-            double num8 = (num2 * num6 - num4 * num2) / (num4 * num4 + num5 * num2);
-            double d = num7 * num7 + num8 * num8;
-            double num9 = Math.Sqrt(d);
-            num = -(1d + num9) / (1d - num9);
-            return num;
+            double e = (rn * rz + xa * xa) / (rn * rn + xa * xa);
+            double f = (xa * rz - rn * xa) / (rn * rn + xa * xa);
+            double rfInv = Math.Sqrt(e * e + f * f);
+            return -(1d + rfInv) / (1d - rfInv);
         }
         /// <summary>
         /// Arrays are sized A+1 so nodes are indexed 1..A; index 0 is never used.
         /// </summary>
         private static void redimKLM()
         {
-            int a = A;
-            G = new double[a + 1, a + 1];
-            B = new double[a + 1, a + 1];
+            G = new double[A + 1, A + 1];
+            B = new double[A + 1, A + 1];
         }
         private static void clearKLM()
         {
-            int a;
-            int num = A;
-            for (a = 0; a <= num; a++)
+            for (int i = 0; i <= A; i++)
             {
-                int num1 = A;
-                for (int i = 0; i <= num1; i++)
+                for (int j = 0; j <= A; j++)
                 {
-                    G[a, i] = 0d;
-                    B[a, i] = 0d;
+                    G[i, j] = 0d;
+                    B[i, j] = 0d;
                 }
             }
         }
@@ -145,17 +126,15 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static void transKLM()
         {
-            int a = 1;
-            for (int num = A; a <= num; ++a)
+            for (int j = 1; j <= A; j++)
             {
-                G[outM, a] = G[outM, a] + G[outp, a];
-                B[outM, a] = B[outM, a] + B[outp, a];
+                G[outM, j] = G[outM, j] + G[outp, j];
+                B[outM, j] = B[outM, j] + B[outp, j];
             }
-            int num1 = 1;
-            for (int num2 = A; num1 <= num2; ++num1)
+            for (int j = 1; j <= A; j++)
             {
-                G[num1, outM] = G[num1, outM] + G[num1, outp];
-                B[num1, outM] = B[num1, outM] + B[num1, outp];
+                G[j, outM] = G[j, outM] + G[j, outp];
+                B[j, outM] = B[j, outM] + B[j, outp];
             }
         }
         /// <summary>
@@ -164,29 +143,21 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static void setPivot()
         {
-            int[] p = null;
+            int k = 0;
             try
             {
                 P = new int[A + 1];
-                int i = 0;
-                p = P;
-                p[1] = inp;
-                p[2] = outp;
-                p[A] = inM;
-                int num = 3;
-                while (true)
+                P[1] = inp;
+                P[2] = outp;
+                P[A] = inM;
+                for (int i = 3; i < A; i++)
                 {
-                    if (num >= A)
-                    {
-                        break;
-                    }
                     do
                     {
-                        i++;
+                        k++;
                     }
-                    while (i == inp | i == outp | i == inM);
-                    p[num] = i;
-                    num++;
+                    while (k == inp | k == outp | k == inM);
+                    P[i] = k;
                 }
             }
             catch
@@ -238,44 +209,41 @@ namespace WindowsFormsApplication1
             }
             // Kron reduction from slot A-1 down to 3 removes every internal node, leaving only the
             // 2x2 admittance between P[1] and P[2].
-            for (int i = A - 1; i >= 3; i--)
+            for (int k = A - 1; k >= 3; k--)
             {
-                int num1 = 4;
-                int num2 = 3;
-                for (int j = num1; j <= i; j++)
+                int m = 3;
+                for (int l = 4; l <= k; l++)
                 {
-                    int num3 = P[num2];
-                    int item = P[j];
+                    int pm = P[m];
+                    int pl = P[l];
                     // Chooses the remaining node with the largest |Y_kk|^2 as pivot to limit
                     // round-off.
-                    if (G[num3, num3] * G[num3, num3] + B[num3, num3] * B[num3, num3] < G[item, item] * G[item, item] + B[item, item] * B[item, item])
+                    if (G[pm, pm] * G[pm, pm] + B[pm, pm] * B[pm, pm] < G[pl, pl] * G[pl, pl] + B[pl, pl] * B[pl, pl])
                     {
-                        num2 = j;
+                        m = l;
                     }
                 }
-                int num4 = P[num2];
-                P[num2] = P[i];
-                P[i] = num4;
-                double num5 = G[num4, num4] * G[num4, num4] + B[num4, num4] * B[num4, num4];
+                int i = P[m];
+                P[m] = P[k];
+                P[k] = i;
+                double temp = G[i, i] * G[i, i] + B[i, i] * B[i, i];
                 // Stops reducing if the pivot is near zero, leaving later nodes uneliminated
                 // rather than dividing by it.
-                if (num5 < p1)
+                if (temp < p1)
                 {
                     break;
                 }
-                num5 = 1d / num5;
-                int num6 = i - 1;
-                for (int j = 1; j <= num6; j++)
+                temp = 1d / temp;
+                for (int l = 1; l <= k - 1; l++)
                 {
-                    int item1 = P[j];
-                    int num7 = i - 1;
-                    for (int k = 1; k <= num7; k++)
+                    int j = P[l];
+                    for (int n = 1; n <= k - 1; n++)
                     {
-                        int num8 = P[k];
-                        double num9 = G[item1, num4] * G[num4, num8] - B[item1, num4] * B[num4, num8];
-                        double num10 = G[item1, num4] * B[num4, num8] + B[item1, num4] * G[num4, num8];
-                        G[item1, num8] -= ((num9 * G[num4, num4]) + (num10 * B[num4, num4])) * num5;
-                        B[item1, num8] -= ((num10 * G[num4, num4]) - (num9 * B[num4, num4])) * num5;
+                        int r = P[n];
+                        double sk = G[j, i] * G[i, r] - B[j, i] * B[i, r];
+                        double sb = G[j, i] * B[i, r] + B[j, i] * G[i, r];
+                        G[j, r] -= ((sk * G[i, i]) + (sb * B[i, i])) * temp;
+                        B[j, r] -= ((sb * G[i, i]) - (sk * B[i, i])) * temp;
                     }
                 }
             }
@@ -294,25 +262,25 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static double getVuRe(double re, double ra)
         {
-            double num = 1d / re * g21;
-            double num1 = 1d / re * b21;
-            double num2 = g11 + 1d / re;
-            double num3 = g22 + 1d / ra;
-            double num4 = num2 * num3 - b11 * b22 - g12 * g21 + b12 * b21;
-            double num5 = num2 * b22 + num3 * b11 - g12 * b21 - g21 * b12;
-            double num6 = num4 * num4 + num5 * num5;
-            return (num * num4 + num1 * num5) / num6;
+            double a = 1d / re * g21;
+            double b = 1d / re * b21;
+            double c = g11 + 1d / re;
+            double d = g22 + 1d / ra;
+            double e = c * d - b11 * b22 - g12 * g21 + b12 * b21;
+            double f = c * b22 + d * b11 - g12 * b21 - g21 * b12;
+            double g = e * e + f * f;
+            return (a * e + b * f) / g;
         }
         private static double getVuIm(double re, double ra)
         {
-            double num = 1d / re * g21;
-            double num1 = 1d / re * b21;
-            double num2 = g11 + 1d / re;
-            double num3 = g22 + 1d / ra;
-            double num4 = num2 * num3 - b11 * b22 - g12 * g21 + b12 * b21;
-            double num5 = num2 * b22 + num3 * b11 - g12 * b21 - g21 * b12;
-            double num6 = num4 * num4 + num5 * num5;
-            return (num1 * num4 - num * num5) / num6;
+            double a = 1d / re * g21;
+            double b = 1d / re * b21;
+            double c = g11 + 1d / re;
+            double d = g22 + 1d / ra;
+            double e = c * d - b11 * b22 - g12 * g21 + b12 * b21;
+            double f = c * b22 + d * b11 - g12 * b21 - g21 * b12;
+            double g = e * e + f * f;
+            return (b * e - a * f) / g;
         }
     }
 }
