@@ -63,22 +63,22 @@ namespace WindowsFormsApplication1
         /// </summary>
         private static void calcYPrm(double f, double alpha)
         {
-            double num = lt * alpha * 0.115d;
+            double att = lt * alpha * 0.115d;
             // Electrical angle in radians; f appears scaled in MHz-style units with velocity
             // factor vk.
             double delt = 1000d * f * lt / 300d / vk;
-            double y = Math.Exp(num);
+            double y = Math.Exp(att);
             double cos_delt = Math.Cos(delt);
             double sin_delt = Math.Sin(delt);
             double re = (y * cos_delt) - (cos_delt / y);
             double im = (y * sin_delt) + (sin_delt / y);
             double y1 = (y * cos_delt) + (cos_delt / y);
             double y2 = (y * sin_delt) - (sin_delt / y);
-            double num1 = 1000d / (re * re + im * im) / z;
-            g11 = num1 * ((re * y1) + (im * y2));
-            b11 = num1 * ((re * y2) - (y1 * im));
-            g12 = -2d * num1 * re;
-            b12 = 2d * num1 * im;
+            double d1 = 1000d / (re * re + im * im) / z;
+            g11 = d1 * ((re * y1) + (im * y2));
+            b11 = d1 * ((re * y2) - (y1 * im));
+            g12 = -2d * d1 * re;
+            b12 = 2d * d1 * im;
             g21 = g12;
             b21 = b12;
             g22 = g11;
@@ -95,14 +95,14 @@ namespace WindowsFormsApplication1
             z = _z;
             vk = _v;
             double a = _a;
-            double num = (f * 1000d) / 2d / Math.PI;
+            double fMHz = (f * 1000d) / 2d / Math.PI;
             // Loss grows with the square root of frequency, referenced to the value given for 10
-            // units.
-            a = a * Math.Sqrt(num / 10d);
-            double num1 = RA * RA + XA * XA;
-            double num2 = RA / num1;
-            double num3 = -XA / num1;
-            double num4;
+            // MHz.
+            a = a * Math.Sqrt(fMHz / 10d);
+            double za2 = RA * RA + XA * XA;
+            double gl = RA / za2;
+            double bl = -XA / za2;
+            double nn;
             double dr = 0d, dr0;
             double lmax = lt + 0.3d * Math.PI * vk / f;
             do
@@ -110,24 +110,24 @@ namespace WindowsFormsApplication1
                 calcYPrm(f, a);
                 g = g12 * g21 - b12 * b21;
                 b = g12 * b21 + g21 * b12;
-                ga = g22 + num2;
-                ba = b22 + num3;
-                num4 = ga * ga + ba * ba;
-                GE = g11 - (g * ga + b * ba) / num4;
-                BE = b11 - (b * ga - g * ba) / num4;
+                ga = g22 + gl;
+                ba = b22 + bl;
+                nn = ga * ga + ba * ba;
+                GE = g11 - (g * ga + b * ba) / nn;
+                BE = b11 - (b * ga - g * ba) / nn;
                 lt += dl;
                 dr0 = dr;
                 dr = RG - 1d / GE;
             }
             while (Math.Abs(dr * 1000d) > 0.01d && dr * dr0 >= 0d && lt < lmax);
             if (lt >= lmax) return;
-            double num5 = 1d / GE * 1000d;
-            double num6 = -1d / BE * 1000d;
-            var tMPGraphics = new CWire();
-            tMPGraphics.X1 = x0 + 60;
-            tMPGraphics.Y1 = y0 + 20;
-            tMPGraphics.X2 = x0 + 60;
-            tMPGraphics.Y2 = y0 + 80;
+            double re = 1d / GE * 1000d;
+            double xe = -1d / BE * 1000d;
+            var wire1 = new CWire();
+            wire1.X1 = x0 + 60;
+            wire1.Y1 = y0 + 20;
+            wire1.X2 = x0 + 60;
+            wire1.Y2 = y0 + 80;
             // Rounding to four places treats tiny residual susceptance as zero so no stub is
             // searched.
             BE = Math.Round(BE, 4);
@@ -137,7 +137,7 @@ namespace WindowsFormsApplication1
                 {
                     // Negative BE: searches an open-ended line (load admittance zero) whose input
                     // susceptance cancels BE.
-                    double num7 = 0d;
+                    double bs = 0d;
                     lt = 0.01d;
                     dr = 0d;
                     do
@@ -145,11 +145,11 @@ namespace WindowsFormsApplication1
                         calcYPrm(f, a);
                         g = g12 * g21 - b12 * b21;
                         b = g12 * b21 + g21 * b12;
-                        num4 = g22 * g22 + b22 * b22;
-                        num7 = b11 - (b * g22 - g * b22) / num4;
+                        nn = g22 * g22 + b22 * b22;
+                        bs = b11 - (b * g22 - g * b22) / nn;
                         lt += dl;
                         dr0 = dr;
-                        dr = 1d / BE + 1d / num7;
+                        dr = 1d / BE + 1d / bs;
                     }
                     while (Math.Abs(dr * 1000d) > 0.001d && dr * dr0 >= 0d);
                 }
@@ -157,23 +157,23 @@ namespace WindowsFormsApplication1
                 // the opposite susceptance.
                 if (BE > 0d)
                 {
-                    double num8 = 0d;
+                    double bs = 0d;
                     lt = 0.01d;
                     dr = 0d;
                     do
                     {
                         calcYPrm(f, a);
-                        num8 = b11;
+                        bs = b11;
                         lt += dl;
                         dr0 = dr;
-                        dr = 1d / BE + 1d / num8;
+                        dr = 1d / BE + 1d / bs;
                     }
                     while (Math.Abs(dr * 1000d) > 0.001d && dr * dr0 >= 0d);
-                    var tMPGraphics1 = new CWire();
-                    tMPGraphics1.X1 = x0;
-                    tMPGraphics1.Y1 = y0 + 120;
-                    tMPGraphics1.X2 = x0 + 60;
-                    tMPGraphics1.Y2 = y0 + 80;
+                    var wire2 = new CWire();
+                    wire2.X1 = x0;
+                    wire2.Y1 = y0 + 120;
+                    wire2.X2 = x0 + 60;
+                    wire2.Y2 = y0 + 80;
                 }
             }
         }
