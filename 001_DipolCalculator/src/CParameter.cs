@@ -5,24 +5,24 @@ namespace DipolCalculator
     [Serializable]
     public class CParameter
     {
-        private String cc;
-        private Double cd;
-        private String cf;
+        private String _name;
+        private Double _value;
+        private String _comment;
 
         public String PName
         {
-            get { return cc; }
-            set { cc = value; }
+            get { return _name; }
+            set { _name = value; }
         }
         public Double PValue
         {
-            get { return cd; }
-            set { cd = value; }
+            get { return _value; }
+            set { _value = value; }
         }
         public String Comment
         {
-            get { return cf; }
-            set { cf = value; }
+            get { return _comment; }
+            set { _comment = value; }
         }
 
         public CParameter()

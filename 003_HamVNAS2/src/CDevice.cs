@@ -12,28 +12,28 @@ namespace HamVNAS2
     [Serializable]
     public class CDevice
     {
-        private string al;
+        private string tp;
         /// <summary>
         /// si and co are only ever set by the Dir setter, to one of four pairs of 0 or ±1. transPin
         /// treats them as a quarter-turn rotation. Left at 0/0, every pin collapses onto (X0, Y0).
         /// </summary>
         int si = 0;
         int co;
-        int am;
-        int an;
-        int ao;
-        int ap;
-        int aq;
-        int ar;
-        int at;
-        int au;
+        int x0;
+        int y0;
+        int j;
+        int k;
+        int l;
+        int m;
+        int n;
+        int o;
         int ix = 0;
         /// <summary>
         /// sf multiplies only the across-axis offset db in transPin. 1 keeps the symbol as drawn
         /// and -1 mirrors it about its own long axis.
         /// </summary>
         int sf = 1;
-        string av;
+        string cm;
         IList<CParameter> _parameters;
 
         /// <summary>
@@ -61,8 +61,8 @@ namespace HamVNAS2
 
         public string Typ
         {
-            get { return al; }
-            set { al = value; }
+            get { return tp; }
+            set { tp = value; }
         }
         public int Index
         {
@@ -71,13 +71,13 @@ namespace HamVNAS2
         }
         public int X0
         {
-            get { return am; }
-            set { am = value; }
+            get { return x0; }
+            set { x0 = value; }
         }
         public int Y0
         {
-            get { return an; }
-            set { an = value; }
+            get { return y0; }
+            set { y0 = value; }
         }
         public string Dir
         {
@@ -486,38 +486,38 @@ namespace HamVNAS2
         /// </summary>
         public int J
         {
-            get { return ao; }
-            set { ao = value; }
+            get { return j; }
+            set { j = value; }
         }
 
         public int K
         {
-            get { return ap; }
-            set { ap = value; }
+            get { return k; }
+            set { k = value; }
         }
 
         public int L
         {
-            get { return aq; }
-            set { aq = value; }
+            get { return l; }
+            set { l = value; }
         }
 
         public int M
         {
-            get { return ar; }
-            set { ar = value; }
+            get { return m; }
+            set { m = value; }
         }
 
         public int N
         {
-            get { return at; }
-            set { at = value; }
+            get { return n; }
+            set { n = value; }
         }
 
         public int O
         {
-            get { return au; }
-            set { au = value; }
+            get { return o; }
+            set { o = value; }
         }
 
         /// <summary>
@@ -639,8 +639,8 @@ namespace HamVNAS2
 
         public string Comment
         {
-            get { return av; }
-            set { av = value; }
+            get { return cm; }
+            set { cm = value; }
         }
 
         /// <summary>
