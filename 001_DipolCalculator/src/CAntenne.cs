@@ -369,7 +369,6 @@ namespace DipolCalculator
             Ra3 = 50.0;
             Ra4 = 50.0;
             Ra5 = 50.0;
-            Ra1 = 50.0;
             Ra6 = 50.0;
             Ra7 = 50.0;
             Ra8 = 50.0;
@@ -382,9 +381,6 @@ namespace DipolCalculator
             // Entry 0 stands for "no tuner": zero capacitance and tiny inductance steps.
             CTunerDat tuner = new CTunerDat();
             tuner.Name = "Ohne Tuner";
-            tuner.Cmin = 0.00;
-            tuner.Cmax = 0.00;
-            tuner.dC = 0.00001;
             tuner.Lmin = 0.00001;
             tuner.Lmax = 0.00001;
             tuner.dL = 0.00001;
