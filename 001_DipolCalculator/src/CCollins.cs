@@ -124,9 +124,9 @@ namespace DipolCalculator
 
 
             double[] vswr = new double[4];                                      // Rückgabewert mit 4 Elementen
-            vswr[0] = (double)c1best;                                           // C1 Ergebnis
-            vswr[1] = (double)lbest;                                            // L Ergebnis
-            vswr[2] = (double)c2best;                                           // c2 Ergebnis
+            vswr[0] = c1best;                                                   // C1 Ergebnis
+            vswr[1] = lbest;                                                    // L Ergebnis
+            vswr[2] = c2best;                                                   // c2 Ergebnis
             // SWR = (1 + r) / (1 − r). For example, r = 0.2 gives 1.2 / 0.8 = 1.5.
             vswr[3] = (1 + rbest) / (1 - rbest);                                // SWR Ergebnis
             return vswr;
@@ -205,9 +205,9 @@ namespace DipolCalculator
 
 
             double[] vswr = new double[4];                                      // Rückgabewert mit 4 Elementen
-            vswr[0] = (double)c1best;                                           // C1 Ergebnis
-            vswr[1] = (double)lbest;                                            // L Ergebnis
-            vswr[2] = (double)c2best;                                           // c2 Ergebnis
+            vswr[0] = c1best;                                                   // C1 Ergebnis
+            vswr[1] = lbest;                                                    // L Ergebnis
+            vswr[2] = c2best;                                                   // c2 Ergebnis
             vswr[3] = (1 + rbest) / (1 - rbest);                                // SWR Ergebnis
             return vswr;
 

@@ -22,8 +22,7 @@ namespace WindowsFormsApplication1
             CompilerResults cr = new VBCodeProvider().CompileAssemblyFromSource(cod, code);
             if (cr.Errors.Count > 0)
             {
-                string meldung;
-                meldung = string.Empty;
+                string meldung = string.Empty;
                 foreach (CompilerError err in cr.Errors)
                     meldung += err.ToString() + "\n";
                 ass = null;

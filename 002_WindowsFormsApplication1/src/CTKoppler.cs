@@ -26,7 +26,6 @@ namespace WindowsFormsApplication1 {
 
     public static string calcValues(double q) {
       string res = "";
-      double qb = q;
       x2 = -q * ra;
       x2c = x2 - xa;
       ra_ = ra * (1 + q * q);
@@ -34,8 +33,7 @@ namespace WindowsFormsApplication1 {
       // negative.
       if (rg > ra_) res = "Koppler ist nicht realisierbar!";
       x2_ = ra * ra * (1 + q * q) / x2;
-      double e = ra_;
-      x1 = -Math.Sqrt(rg * (e - rg));
+      x1 = -Math.Sqrt(rg * (ra_ - rg));
       x1_ = (rg * rg + x1 * x1) / x1;
       double c1 = -1 / x1_;
       double c2 = -1 / x2_;
@@ -43,7 +41,7 @@ namespace WindowsFormsApplication1 {
       double g1 = -x1 / rg;
       // Loaded Q adds the input-side Q to the output-side Q, and the displayed bandwidth uses this
       // sum.
-      qbm = g1 + qb;
+      qbm = g1 + q;
       return res;
     }
 

@@ -17,7 +17,7 @@ namespace WindowsFormsApplication1
             double dx = 0.1;
             for (int i = 0; i < n - 1; ++i)
             {
-                double j = (double)i;
+                double j = i;
                 // The upper bound is exclusive, so exactly 5.0, negatives and NaN match nothing
                 // and return 0.
                 if ((D_l >= j / 10) && (D_l < (j + 1) / 10))

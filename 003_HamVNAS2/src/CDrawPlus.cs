@@ -228,16 +228,14 @@ namespace HamVNAS2
 
         private static void swapX()
         {
-            int xt = 0;
-            xt = x1;
+            int xt = x1;
             x1 = x2;
             x2 = xt;
         }
 
         private static void swapY()
         {
-            int yt = 0;
-            yt = y1;
+            int yt = y1;
             y1 = y2;
             y2 = yt;
         }

@@ -68,7 +68,6 @@ namespace KARK
         public static double getXs(double h_lbd, double lbd, double d)
         {
 			double x;
-            double r;
             // Halves the diameter and converts it from millimetres to metres, so d=2 gives
             // r0=0.001. lbd must then be in metres too.
             double r0 = d / 1000 / 2;
@@ -90,10 +89,8 @@ namespace KARK
             if ((n == 2) | (n == 4) | (n == 6) | (n == 8) | (n == 10))
                 r = 1.731646994703 - Math.Log(2) + 3 * Math.Log(n * Math.PI) + Ci(2 * n * Math.PI) - 4 * Ci(n * Math.PI);
             r = r * Z0 / 4 / Math.PI;
-            double r_n,x;
-            r_n= Convert.ToDouble(n);
 			// Here x is nπ/2, so sin²(x) is 1 for every odd n.
-			x = 2 * Math.PI * r_n / 4;
+			double x = 2 * Math.PI * n / 4;
             return r / Math.Sin(x) / Math.Sin(x);
 
         }
@@ -105,9 +102,7 @@ namespace KARK
             if ((n == 2) | (n == 4) | (n == 6) | (n == 8) | (n == 10))
                 x = 4 * Si(n * Math.PI) - Si(2 * n * Math.PI);
             x = x * Z0 / 4 / Math.PI;
-            double r_n,x1;
-            r_n = Convert.ToDouble(n);
-			x1 = 2 * Math.PI * r_n / 4;
+			double x1 = 2 * Math.PI * n / 4;
             return x / Math.Sin(x1) / Math.Sin(x1);
         }
     }
